@@ -4,15 +4,6 @@ using System.Linq;
 
 namespace NationalInstruments.TDM.Processing.Utils.Database
 {
-	public enum DBEntityType
-	{
-		StoredProcedure,
-		Index,
-		ForeignKey,
-		PartitionScheme,
-		Function
-	}
-
 	/// <summary>
 	/// Collection of schema entities to be created, kept in the order they were added.
 	/// </summary>
