@@ -9,6 +9,8 @@ namespace NationalInstruments.TDM.Processing.Utils.Utils
     /// </summary>
     public class TimeConverter
     {
+        private const string TimestampFormat = "yyyy'-'MM'-'dd'T'HH':'mm':'ss.FFFFFF'Z'";
+
         /// <summary>
         /// Converts the specified DateTime instance into a string with the following format: yyyy'-'MM'-'dd'T'HH':'mm':'ss.FFFFFF'Z'
         /// As an example, October 12, 1492 12:08:50 noon will be converted into:
@@ -21,7 +23,7 @@ namespace NationalInstruments.TDM.Processing.Utils.Utils
             // No time zone conversion takes place: the stored wall-clock time is printed with a
             // literal Z. FFFFFF drops trailing zeros, and drops the dot as well for a zero
             // fraction, so 12:08:50.25 prints as ...T12:08:50.25Z and 12:08:50 as ...T12:08:50Z.
-            return timestamp.ToString("yyyy'-'MM'-'dd'T'HH':'mm':'ss.FFFFFF'Z'");
+            return timestamp.ToString(TimestampFormat);
         }
 
         /// <summary>
@@ -55,7 +57,7 @@ namespace NationalInstruments.TDM.Processing.Utils.Utils
             // Unspecified, is taken as local, and stays unchanged.
             if (!DateTime.TryParse(timestring, out timestamp))
             {
-                throw new ProcessingException("Time Converter", "Conversion failed. ", string.Format(Resources.E_INVALID_DATETIME, timestring));
+                throw new ProcessingException("Time Converter", "Conversion failed. ", string.Format(Resources.E_INVALID_DATETIME, timestring, TimestampFormat));
             }
             if (timestamp.Kind != DateTimeKind.Local)
             {

@@ -109,7 +109,7 @@ namespace NationalInstruments.TDM.Processing.Utils.Utils
                 AddRecursive(rootPath, new DirectoryInfo(sourceFolderPath));
             }
             else
-                throw new ProcessingException(Name, "AddingFolder", string.Format(Resources.E_COULD_NOT_ADD_FOLDER_TO_ARCHIVE, sourceFolderPath));
+                throw new ProcessingException(Name, "AddingFolder", string.Format(Resources.E_COULD_NOT_ADD_FOLDER_TO_ARCHIVE, "zip", sourceFolderPath, rootPath, "Folder does not exist."));
         }
 
         public void AddFolder(string rootPath, string sourceFolderPath, CompressionLevel compressionLevel)
@@ -119,7 +119,7 @@ namespace NationalInstruments.TDM.Processing.Utils.Utils
                 AddRecursive(rootPath, new DirectoryInfo(sourceFolderPath), compressionLevel);
             }
             else
-                throw new ProcessingException(Name, "AddingFolder", string.Format(Resources.E_COULD_NOT_ADD_FOLDER_TO_ARCHIVE, sourceFolderPath));
+                throw new ProcessingException(Name, "AddingFolder", string.Format(Resources.E_COULD_NOT_ADD_FOLDER_TO_ARCHIVE, "zip", sourceFolderPath, rootPath, "Folder does not exist."));
         }
 
         private void AddRecursive(string rootPath, FileSystemInfo fileSystemInfo)
