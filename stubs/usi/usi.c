@@ -18,6 +18,7 @@
 #include <string.h>
 #include <strings.h>
 #include <ctype.h>
+#include "../utf16.h"
 
 typedef uint16_t wchar16;
 
@@ -87,25 +88,6 @@ static void *obj_ref(void *o) { if (((Obj *)o)->refs > 0) ((Obj *)o)->refs++; re
 
 /* ---- text ---- */
 
-static char *to_utf8(const wchar16 *s, int isPath)
-{
-    size_t n = 0;
-    if (!s) return strdup("");
-    while (s[n]) n++;
-    char *out = malloc(n * 3 + 1), *p = out;
-    for (size_t i = 0; i < n; i++) {
-        uint32_t c = s[i];
-        if (c >= 0xD800 && c < 0xDC00 && i + 1 < n) c = 0x10000 + ((c - 0xD800) << 10) + (s[++i] - 0xDC00);
-        if (isPath && c == '\\') c = '/';
-        if (c < 0x80) *p++ = (char)c;
-        else if (c < 0x800) { *p++ = 0xC0 | (c >> 6); *p++ = 0x80 | (c & 0x3F); }
-        else if (c < 0x10000) { *p++ = 0xE0 | (c >> 12); *p++ = 0x80 | ((c >> 6) & 0x3F); *p++ = 0x80 | (c & 0x3F); }
-        else { *p++ = 0xF0 | (c >> 18); *p++ = 0x80 | ((c >> 12) & 0x3F); *p++ = 0x80 | ((c >> 6) & 0x3F); *p++ = 0x80 | (c & 0x3F); }
-    }
-    *p = 0;
-    return out;
-}
-
 static void string_assign(UsiString *s, const wchar16 *text, size_t n)
 {
     s->begin = malloc((n + 1) * sizeof(wchar16));
@@ -116,18 +98,8 @@ static void string_assign(UsiString *s, const wchar16 *text, size_t n)
 
 static void string_assign_utf8(UsiString *s, const char *text)
 {
-    const unsigned char *p = (const unsigned char *)text;
-    wchar16 *buffer = malloc((strlen(text) * 2 + 1) * sizeof(wchar16));
-    size_t n = 0;
-    while (*p) {
-        uint32_t c = *p++;
-        if (c >= 0xF0) { c = (c & 0x07) << 18; c |= (*p++ & 0x3F) << 12; c |= (*p++ & 0x3F) << 6; c |= *p++ & 0x3F; }
-        else if (c >= 0xE0) { c = (c & 0x0F) << 12; c |= (*p++ & 0x3F) << 6; c |= *p++ & 0x3F; }
-        else if (c >= 0xC0) { c = (c & 0x1F) << 6; c |= *p++ & 0x3F; }
-        if (c >= 0x10000) { c -= 0x10000; buffer[n++] = 0xD800 + (c >> 10); c = 0xDC00 + (c & 0x3FF); }
-        buffer[n++] = (wchar16)c;
-    }
-    string_assign(s, buffer, n);
+    wchar16 *buffer = malloc((strlen(text) + 1) * sizeof(wchar16));
+    string_assign(s, buffer, to_utf16(text, buffer, strlen(text) + 1));
     free(buffer);
 }
 
@@ -245,6 +217,16 @@ static void values_set_text(Values *v, const char *text)
     v->size = 1;
     v->data = malloc(sizeof(UsiString));
     string_assign_utf8(v->data, text);
+}
+
+/* Adds a text at the end of a list of texts. */
+static void values_append_text(Values *v, const char *text)
+{
+    v->type = eStringUsi;
+    values_resize(v, v->size + 1);
+    UsiString *last = &((UsiString *)v->data)[v->size - 1];
+    free(last->begin);
+    string_assign_utf8(last, text);
 }
 
 /* Parses "integer:", "real:", "time:" (lists split by blanks) or "text:" (the rest) values. */
@@ -404,11 +386,7 @@ static int settings_line(Node *root, const char *section, const char *key, const
     if (strcmp(key, "extensions")) { values_set_text(&prop->values, value); return 0; }
     prop->values.type = eStringUsi;
     char *list = strdup(value), *save = NULL;
-    for (char *e = strtok_r(list, ";, \t", &save); e; e = strtok_r(NULL, ";, \t", &save)) {
-        values_resize(&prop->values, prop->values.size + 1);
-        free(((UsiString *)prop->values.data)[prop->values.size - 1].begin);
-        string_assign_utf8(&((UsiString *)prop->values.data)[prop->values.size - 1], e);
-    }
+    for (char *e = strtok_r(list, ";, \t", &save); e; e = strtok_r(NULL, ";, \t", &save)) values_append_text(&prop->values, e);
     free(list);
     return 0;
 }
@@ -628,11 +606,7 @@ void *usiEntityListAttributes(void *entity, int32_t *status)
     if (!e) return NULL;
     Container *c = container_new();
     c->v.type = eStringUsi;
-    for (const char **a = entityAttributes[e->entity]; *a; a++) {
-        values_resize(&c->v, c->v.size + 1);
-        free(((UsiString *)c->v.data)[c->v.size - 1].begin);
-        string_assign_utf8(&((UsiString *)c->v.data)[c->v.size - 1], *a);
-    }
+    for (const char **a = entityAttributes[e->entity]; *a; a++) values_append_text(&c->v, *a);
     return c;
 }
 
@@ -657,9 +631,7 @@ void *usiInstanceGetInstanceAttributes(void *inst, int32_t *status)
     c->v.type = eStringUsi;
     for (uint32_t k = 0; k < i->node->nprops; k++) {
         if (!strcmp(i->node->props[k].name, "name") || !strcmp(i->node->props[k].name, "description")) continue;
-        values_resize(&c->v, c->v.size + 1);
-        free(((UsiString *)c->v.data)[c->v.size - 1].begin);
-        string_assign_utf8(&((UsiString *)c->v.data)[c->v.size - 1], i->node->props[k].name);
+        values_append_text(&c->v, i->node->props[k].name);
     }
     return c;
 }
@@ -776,11 +748,7 @@ void *usiNodeGetValue(void *node, void *path, int32_t *status)
         c = container_new();
         c->v.type = eStringUsi;
         for (uint32_t i = 0; i < root->nchildren; i++)
-            if (query_matches(p, root->children[i])) {
-                values_resize(&c->v, c->v.size + 1);
-                free(((UsiString *)c->v.data)[c->v.size - 1].begin);
-                string_assign_utf8(&((UsiString *)c->v.data)[c->v.size - 1], node_text(root->children[i], "name"));
-            }
+            if (query_matches(p, root->children[i])) values_append_text(&c->v, node_text(root->children[i], "name"));
     } else if (o && o->kind == K_INST) {
         Node *n = ((Inst *)o)->node;
         const char *icon = n->entity == E_STORETYPE && !strcmp(p, "icon") ? node_text(n, "icon") : NULL;
