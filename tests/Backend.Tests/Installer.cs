@@ -15,7 +15,7 @@ namespace Backend.Tests
         public static readonly string StubsDirectory = Path.GetFullPath(typeof(Installer).Assembly
             .GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "StubsDirectory").Value);
 
-        public static readonly string Root = Path.Combine(Path.GetTempPath(), "backend-tests-" + Guid.NewGuid().ToString("N"));
+        public static readonly string Root = Path.Combine(Path.GetDirectoryName(typeof(Installer).Assembly.Location), "installed");
 
         public static readonly string CachePath = Path.Combine(Root, "cache");
 
