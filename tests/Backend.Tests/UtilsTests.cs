@@ -7,7 +7,6 @@ using System.Text;
 using System.Xml;
 using NationalInstruments.TDM.Processing.Utils.Exceptions;
 using NationalInstruments.TDM.Processing.Utils.Utils;
-using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Backend.Tests
@@ -216,13 +215,8 @@ namespace Backend.Tests
             using (var process = ProcessUtil.CreateProcess("/bin/sh", "-c true", (s, e) => exited = true, true))
             {
                 process.WaitForExit();
-                Assert.True(SpinWaitFor(() => exited));
+                Assert.True(System.Threading.SpinWait.SpinUntil(() => exited, 5000));
             }
-        }
-
-        private static bool SpinWaitFor(Func<bool> condition)
-        {
-            return System.Threading.SpinWait.SpinUntil(condition, 5000);
         }
 
         [Fact]
