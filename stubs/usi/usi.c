@@ -229,7 +229,7 @@ static void values_append_text(Values *v, const char *text)
     string_assign_utf8(last, text);
 }
 
-/* Parses "integer:", "real:", "time:" (lists split by blanks) or "text:" (the rest) values. */
+/* Parses "integer:", "int8:", "real:", "time:" (lists split by blanks) or "text:" (the rest) values. */
 static int values_parse(Values *v, const char *text)
 {
     const char *colon = strchr(text, ':');
@@ -238,6 +238,7 @@ static int values_parse(Values *v, const char *text)
     const char *p = colon + 1;
     if (prefix == 4 && !strncmp(text, "text", 4)) { values_set_text(v, p); return 0; }
     if (prefix == 7 && !strncmp(text, "integer", 7)) v->type = eInt32Usi;
+    else if (prefix == 4 && !strncmp(text, "int8", 4)) v->type = eInt8Usi;
     else if (prefix == 4 && !strncmp(text, "real", 4)) v->type = eFloat64Usi;
     else if (prefix == 4 && !strncmp(text, "time", 4)) v->type = eTimeUsi;
     else return -1;
@@ -247,6 +248,7 @@ static int values_parse(Values *v, const char *text)
         char *end = (char *)p;
         values_resize(v, v->size + 1);
         if (v->type == eInt32Usi) ((int32_t *)v->data)[v->size - 1] = (int32_t)strtol(p, &end, 10);
+        else if (v->type == eInt8Usi) ((int8_t *)v->data)[v->size - 1] = (int8_t)strtol(p, &end, 10);
         else if (v->type == eFloat64Usi) ((double *)v->data)[v->size - 1] = strtod(p, &end);
         else {
             UsiTime *t = &((UsiTime *)v->data)[v->size - 1];
@@ -432,29 +434,68 @@ static Node *settings_find(Store *settings, const char *name)
     return NULL;
 }
 
-/* Whether a store type fits a query's extension@='EXT' and name='A' or name='B' terms. */
+/* A configuration query's terms: key=value, key='text' or key@='text', true when the store type's
+   property (filefilters.extension: its extensions, any case) holds the text, or when it is '*'. */
+static int query_term(const char **p, const Node *type);
+
+/* Terms joined by and, or by blanks alone, up to an or, a closing parenthesis or the end. */
+static int query_and(const char **p, const Node *type)
+{
+    int result = query_term(p, type);
+    for (;;) {
+        while (**p == ' ') (*p)++;
+        if (!**p || **p == ')' || !strncmp(*p, "or ", 3)) return result;
+        if (!strncmp(*p, "and ", 4)) *p += 4;
+        result = query_term(p, type) && result;
+    }
+}
+
+/* Groups of and-joined terms joined by or, which binds less. */
+static int query_or(const char **p, const Node *type)
+{
+    int result = query_and(p, type);
+    while (!strncmp(*p, "or ", 3)) {
+        *p += 3;
+        result = query_and(p, type) || result;
+    }
+    return result;
+}
+
+static int query_term(const char **p, const Node *type)
+{
+    while (**p == ' ') (*p)++;
+    if (**p == '(') {
+        (*p)++;
+        int result = query_or(p, type);
+        if (**p == ')') (*p)++;
+        return result;
+    }
+    size_t keyLength = strcspn(*p, "@=");
+    char key[64];
+    snprintf(key, sizeof key, "%.*s", (int)keyLength, *p);
+    *p += keyLength + ((*p)[keyLength] == '@');
+    if (**p == '=') (*p)++;
+    int quoted = **p == '\'';
+    const char *value = *p + quoted;
+    size_t length = strcspn(value, quoted ? "'" : " )");
+    *p = value + length + (quoted && value[length] == '\'');
+    int extension = !strcmp(key, "filefilters.extension");
+    Prop *prop = node_prop(type, extension ? "extensions" : key);
+    if (length == 1 && *value == '*') return 1;
+    for (uint32_t i = 0; prop && prop->values.type == eStringUsi && i < prop->values.size; i++) {
+        char *text = to_utf8(((UsiString *)prop->values.data)[i].begin, 0);
+        int equal = strlen(text) == length && !(extension ? strncasecmp : strncmp)(text, value, length);
+        free(text);
+        if (equal) return 1;
+    }
+    return 0;
+}
+
+/* Whether a store type fits the terms in a query's parentheses. */
 static int query_matches(const char *query, const Node *type)
 {
-    const char *ext = strstr(query, "extension@='"), *p = query;
-    if (ext) {
-        ext += strlen("extension@='");
-        Prop *extensions = node_prop(type, "extensions");
-        int found = 0;
-        for (uint32_t i = 0; extensions && i < extensions->values.size && !found; i++) {
-            char *e = to_utf8(((UsiString *)extensions->values.data)[i].begin, 0);
-            found = !strncasecmp(e, ext, strcspn(ext, "'")) && strlen(e) == strcspn(ext, "'");
-            free(e);
-        }
-        if (!found) return 0;
-    }
-    int named = 0;
-    while ((p = strstr(p, "name='")) != NULL) {
-        p += strlen("name='");
-        const char *name = node_text(type, "name");
-        if (!strncmp(name, p, strcspn(p, "'")) && strlen(name) == strcspn(p, "'")) return 1;
-        named = 1;
-    }
-    return !named;
+    const char *p = query + strlen(queryPrefix);
+    return query_or(&p, type);
 }
 
 static Inst *inst_new(Store *store, Node *node)
@@ -479,7 +520,7 @@ static Container *container_new(void) { return obj_new(K_CONTAINER, sizeof(Conta
 
 void Init(void) {}
 
-void Cleanup(void) {}
+void usiCleanup(void) {}
 
 uint32_t usiRelease(void *any)
 {

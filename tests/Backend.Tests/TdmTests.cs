@@ -40,6 +40,8 @@ name=Bench
 description=Bench data
 run=integer:4
 ratios=real:0.5 0.25
+offsets=int8:-3 5
+trim=int8:-2
 [channel]
 name=Force
 wf_samples=integer:4
@@ -62,6 +64,8 @@ values=time:2026-01-02T03:04:05.250 2026-01-02T03:04:06
             Assert.Equal("Bench data", _tdm.ElementGetPropertyValue(group, "description"));
             Assert.Equal(4, _tdm.ElementGetPropertyValue(group, "run"));
             Assert.Equal(new[] { 0.5, 0.25 }, _tdm.ElementGetPropertyValue(group, "ratios"));
+            Assert.Equal(new sbyte[] { -3, 5 }, _tdm.ElementGetPropertyValue(group, "offsets"));
+            Assert.Equal((sbyte)-2, _tdm.ElementGetPropertyValue(group, "trim"));
             Assert.False(_tdm.ElementDoesPropertyExist(group, "missing"));
             Assert.Equal(typeof(object), _tdm.ElementGetPropertyValue(group, "missing").GetType());
 
@@ -111,6 +115,12 @@ values=time:2026-01-02T03:04:05.250 2026-01-02T03:04:06
         }
 
         [Fact]
+        public void AutoInitCleansUpOnDispose()
+        {
+            Assert.Null(Record.Exception(() => new AutoInit().Dispose()));
+        }
+
+        [Fact]
         public void OpenConfigAndCloseReleaseTheKeys()
         {
             int config = _tdm.OpenConfig();
@@ -136,6 +146,7 @@ values=time:2026-01-02T03:04:05.250 2026-01-02T03:04:06
             DataPlugin[] filtered = _tdm.GetDataPlugins(true, new List<string> { "UsiText" });
             DataPlugin text = Assert.Single(filtered);
             Assert.Equal(File.ReadAllBytes(Path.Combine(Installer.StubsDirectory, "usi", "usitext.ico")), text.icon);
+            Assert.Equal(new[] { "UsiText" }, _tdm.GetDataPlugins(false, new List<string> { "UsiText", "UsiSystem" }).Select(p => p.name));
         }
 
         [Fact]
@@ -147,6 +158,7 @@ values=time:2026-01-02T03:04:05.250 2026-01-02T03:04:06
             Assert.Contains("[UsiDocument]", text);
             Assert.DoesNotContain("[UsiText]", text);
             Assert.Contains("encryptscripts=1", text);
+            Assert.Throws<ApplicationException>(() => _tdm.ExportDataPlugins(Path.Combine(_folder, "missing", "export.uri"), new[] { "UsiText" }, false));
         }
 
         [Fact]

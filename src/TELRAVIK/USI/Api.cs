@@ -104,7 +104,7 @@ namespace TELRAVIK.USI
     public static extern void usiInit();
 
     /// [C_API] extern void usiCleanup()
-    [DllImport(usiExDll, EntryPoint = "Cleanup", CallingConvention = CallingConvention.Cdecl)]
+    [DllImport(usiExDll, CallingConvention = CallingConvention.Cdecl)]
     public static extern void usiCleanup();
 
     /// [C_API] extern HUsiString usiStringCreateW(const wchar* stringVal, tUsiStatus* status)

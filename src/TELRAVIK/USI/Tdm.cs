@@ -136,7 +136,7 @@ namespace TELRAVIK.USI
         switch (type)
         {
           case tUsiType.eInt8Usi:
-            target = Api.usiContainerGetScalarInt8(src, ref stat);
+            target = (sbyte)Api.usiContainerGetScalarInt8(src, ref stat);
             break;
           case tUsiType.eInt16Usi:
             target = Api.usiContainerGetScalarInt16(src, ref stat);
@@ -193,7 +193,7 @@ namespace TELRAVIK.USI
         switch (type)
         {
           case tUsiType.eInt8Usi:
-            ArrayToObject_<byte>(Api.usiContainerGetArrayInt8(src, ref stat), size, ref target);
+            ArrayToObject_<sbyte>(Api.usiContainerGetArrayInt8(src, ref stat), size, ref target);
             break;
           case tUsiType.eInt16Usi:
             ArrayToObject_<short>(Api.usiContainerGetArrayInt16(src, ref stat), size, ref target);
@@ -836,15 +836,16 @@ namespace TELRAVIK.USI
         throw new System.ApplicationException("Usi: Unable to open config!");
       }
       string filter = "";
-      // With names "a" and "b" the filter becomes " and name='a' or name='b'", appended inside the
+      // With names "a" and "b" the filter becomes " and (name='a' or name='b')", appended inside the
       // store type selector. Names are inserted as given.
       if(pluginFilter.Count > 0)
         {
-          filter += string.Format(" and name='{0}'", pluginFilter[0]);
+          filter += string.Format(" and (name='{0}'", pluginFilter[0]);
           for(int k = 1; k < pluginFilter.Count; k++)
         {
           filter += string.Format(" or name='{0}'", pluginFilter[k]);
         }
+          filter += ")";
         }
 
 
@@ -973,7 +974,10 @@ namespace TELRAVIK.USI
       Api.usiRelease(pluginCon);
       Api.usiRelease(pluginMgr);
       Api.usiStringFree(target, ref stat);
-
+      if (tUsiStatus.eUSI_SUCCESS != stat)
+      {
+        throw new System.ApplicationException("Usi: Unable to export data plugins!");
+      }
     }
 
     public string CreateUriString(string[] pluginNames, StoreDefinition[] storeDefinitions, bool encryptScripts)
