@@ -190,6 +190,12 @@ namespace Backend.Tests
                 ZipContainer.ExtractDirectory(package, "sub", new HashSet<string> { "log" }, extracted);
                 Assert.Equal(new[] { "b.txt" }, Directory.GetFiles(Path.Combine(extracted, "sub")).Select(Path.GetFileName));
                 Assert.False(File.Exists(Path.Combine(extracted, "a.txt")));
+                Assert.Throws<IOException>(() => ZipContainer.ExtractDirectory(package, "sub", new HashSet<string>(), extracted));
+
+                string entry = Path.Combine(folder.Path, "a.txt");
+                ZipContainer.ExtractEntryToFile(package, "a.txt", entry);
+                Assert.Equal("top", File.ReadAllText(entry));
+                Assert.Throws<IOException>(() => ZipContainer.ExtractEntryToFile(package, "a.txt", entry));
             }
         }
 

@@ -103,6 +103,7 @@ namespace NationalInstruments.TDM.Processing.Utils.Utils
 			{
 				sb.Append(b.ToString("x2"));
 			}
+			md5.Dispose();
 
 			return sb.ToString();
 		}

@@ -17,10 +17,12 @@ namespace NationalInstruments.TDM.Processing.Utils.Utils
         {
             // Blocks with no timeout until the process ends. ExitCode is read only after
             // WaitForExit because the property throws while the process is still running.
-            Process proc = CreateProcess(application, args, null, false);
-            proc.Start();
-            proc.WaitForExit();
-            return proc.ExitCode;
+            using (Process proc = CreateProcess(application, args, null, false))
+            {
+                proc.Start();
+                proc.WaitForExit();
+                return proc.ExitCode;
+            }
         }
 
         /// <summary>

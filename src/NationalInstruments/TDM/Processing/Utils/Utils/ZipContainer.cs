@@ -328,8 +328,7 @@ namespace NationalInstruments.TDM.Processing.Utils.Utils
         /// <param name="destinationFileName">Destination path of the extracted file</param>
         public static void ExtractEntryToFile(string sourceFile, string relativePath, string destinationFileName)
         {
-            // All exceptions are swallowed, including a missing archive or entry and an existing
-            // destination file, so the caller cannot tell whether anything was extracted.
+            // A missing archive or entry and an existing destination file reach the caller.
             try
             {
                 using (var package = new ZipContainer(sourceFile, false))
@@ -339,7 +338,7 @@ namespace NationalInstruments.TDM.Processing.Utils.Utils
             }
             catch (Exception)
             {
-                // do nothing
+                throw;
             }
         }
 
@@ -354,7 +353,7 @@ namespace NationalInstruments.TDM.Processing.Utils.Utils
             }
             catch (Exception)
             {
-                // do nothing
+                throw;
             }
         }
     }
