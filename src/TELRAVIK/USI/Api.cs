@@ -46,8 +46,6 @@ namespace TELRAVIK.USI
         // OpenSubKey returns null when the key does not exist.
         if (usiKey != null)
         {
-          // This is the name of the registry value that holds the library's bin folder.
-          const String NISharedDirectoryUSIUsiBin = "binDir";
           // The "as string" cast yields null when the value is missing or has a non-string
           // registry type. Either case leaves usiDll null.
           string usiBin = usiKey.GetValue(NISharedDirectoryUSIUsiBin) as string;

@@ -80,7 +80,7 @@ namespace TELRAVIK.USI
     /// </summary>
     private IntPtr GetInstance_(Int32 key)
     {
-      IntPtr instance = IntPtr.Zero; ;
+      IntPtr instance = IntPtr.Zero;
       if (keys_.TryGetValue(key, out instance) == false)
       {
         throw new System.ApplicationException("Key is no longer valid!");
@@ -90,7 +90,7 @@ namespace TELRAVIK.USI
 
     //--------------------------------------
 
-    private static void ArrayToObject_<T>(IntPtr arrray, UInt32 size, ref object target)
+    private static void ArrayToObject_<T>(IntPtr array, UInt32 size, ref object target)
     {
       T[] typedTarget = new T[0];
       Array.Resize(ref typedTarget, (int)size);
@@ -98,7 +98,7 @@ namespace TELRAVIK.USI
       {
         // Element l is read at base plus l * SizeOf(T). For double, element 3 lives at base + 24
         // bytes.
-        T element = (T)Marshal.PtrToStructure(new IntPtr(arrray.ToInt64() + l * Marshal.SizeOf(typeof(T))), typeof(T));
+        T element = (T)Marshal.PtrToStructure(new IntPtr(array.ToInt64() + l * Marshal.SizeOf(typeof(T))), typeof(T));
         typedTarget[l] = element;
       }
       target = typedTarget;
@@ -325,7 +325,7 @@ namespace TELRAVIK.USI
       tUsiStatus stat = tUsiStatus.eUSI_SUCCESS;
 
       IntPtr clientInfo = Api.usiStringCreateW(".net Interface", ref stat);
-      IntPtr env = Api.usiGetEnvironment(clientId_, clientInfo, 79691776u, ref stat);
+      IntPtr env = Api.usiGetEnvironment(clientId_, clientInfo, Api.NI_USI_VERSION, ref stat);
       Api.usiStringFree(clientInfo, ref stat);
 
       if (IntPtr.Zero != env)
@@ -813,7 +813,7 @@ namespace TELRAVIK.USI
       wf_xname = (string)ElementGetPropertyValueIfExists_<string>(channel, "wf_xname", "NoName");
       wf_xunit_string = (string)ElementGetPropertyValueIfExists_<string>(channel, "wf_xunit_string", "");
       wf_time_pref = (string)ElementGetPropertyValueIfExists_<string>(channel, "wf_time_pref", "relative");
-      wf_start_time = (object)ElementGetPropertyValueIfExists_<object>(channel, "wf_start_time", new System.DateTime(1904, 1, 1)); ;
+      wf_start_time = ElementGetPropertyValueIfExists_<object>(channel, "wf_start_time", new System.DateTime(1904, 1, 1));
       return true;
     }
 
