@@ -58,7 +58,7 @@ namespace NationalInstruments.TDM.Processing.Utils.Utils
 		{
 			if (Filepath != null)
 			{
-				if (File.Exists((Filepath)))
+				if (File.Exists(Filepath))
 				{
 					File.Delete(Filepath);
 					Filepath = null;

@@ -140,8 +140,7 @@ namespace NationalInstruments.TDM.Processing.Utils.Utils
 
 		private static byte[] Base64UrlDecode(string input)
 		{
-			string output = input;
-			output = output.Replace('-', '+');
+			string output = input.Replace('-', '+');
 			output = output.Replace('_', '/');
 			switch (output.Length % 4)
 			{
@@ -157,8 +156,7 @@ namespace NationalInstruments.TDM.Processing.Utils.Utils
 					throw new ArgumentException("Invalid base64 url encoded jwt");
 			}
 
-			var converted = Convert.FromBase64String(output);
-			return converted;
+			return Convert.FromBase64String(output);
 		}
 
 		public static byte[] GenerateSecret()

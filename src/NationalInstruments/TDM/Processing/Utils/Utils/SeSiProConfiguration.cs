@@ -53,9 +53,7 @@ namespace NationalInstruments.TDM.Processing.Utils.Utils
         /// <returns></returns>
         public static string GetApplicationDirectory()
         {
-            string strLocation = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-           
-            return strLocation;
+            return Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
         }
 
 

@@ -188,11 +188,11 @@ namespace NationalInstruments.TDM.Processing.Utils.Utils
 
         public void ExtractDirectory(string directoryName, HashSet<string> fileExtensionsToSkip, string destinationPath)
         {
-            foreach (ZipArchiveEntry entry in this._archive.Entries)
+            foreach (ZipArchiveEntry entry in _archive.Entries)
             {
                 // GetDirectoryName turns forward slashes into backslashes, so entries with either
                 // separator compare alike. directoryName itself must use backslashes.
-                string zipDirPath = System.IO.Path.GetDirectoryName(entry.FullName);
+                string zipDirPath = Path.GetDirectoryName(entry.FullName);
                 string zipFileName = entry.Name;
                 string zipFileExtention = Path.GetExtension(zipFileName).TrimStart('.');
 
@@ -329,31 +329,17 @@ namespace NationalInstruments.TDM.Processing.Utils.Utils
         public static void ExtractEntryToFile(string sourceFile, string relativePath, string destinationFileName)
         {
             // A missing archive or entry and an existing destination file reach the caller.
-            try
+            using (var package = new ZipContainer(sourceFile, false))
             {
-                using (var package = new ZipContainer(sourceFile, false))
-                {
-                    package.ExtractEntryToFile(relativePath, destinationFileName);
-                }
-            }
-            catch (Exception)
-            {
-                throw;
+                package.ExtractEntryToFile(relativePath, destinationFileName);
             }
         }
 
         public static void ExtractDirectory(string sourceFile, string directoryName, HashSet<string> fileExtensionsToSkip, string destinationPath)
         {
-            try
+            using (var package = new ZipContainer(sourceFile, false))
             {
-                using (var package = new ZipContainer(sourceFile, false))
-                {
-                    package.ExtractDirectory(directoryName, fileExtensionsToSkip, destinationPath);
-                }
-            }
-            catch (Exception)
-            {
-                throw;
+                package.ExtractDirectory(directoryName, fileExtensionsToSkip, destinationPath);
             }
         }
     }
