@@ -28,40 +28,40 @@ namespace NationalInstruments.TDM.Processing.Utils.Utils
 		/// <returns>Chiffre</returns>
 		public static string Encrypt(string strVal)
 		{
-			string a = string.Empty;
-			char b = (char)13;
-			char[] f = (strVal + '\0').ToCharArray();
-			int m = strVal.Length;
+			string encrypted = string.Empty;
+			char key = (char)13;
+			char[] chars = (strVal + '\0').ToCharArray();
+			int length = strVal.Length;
 
-			srand((uint)f[0]);
-			for (int i = 0; i < 20 || i < m; i++)
+			srand((uint)chars[0]);
+			for (int i = 0; i < 20 || i < length; i++)
 			{
-				if (b >= (char)238)
+				if (key >= (char)238)
 				{
-					b = (char)13;
+					key = (char)13;
 				}
 
-				char n = (char)(i <= m ? f[i] : (ushort)(rand() % 256));
+				char code = (char)(i <= length ? chars[i] : (ushort)(rand() % 256));
 
-				n ^= b;
+				code ^= key;
 
-				b += (char)(n % 17);
+				key += (char)(code % 17);
 
-				string h0;
-				if (n <= 255)
+				string hex;
+				if (code <= 255)
 				{
-					h0 = new string(string.Format("{0:x2}", (ushort)n).ToCharArray()).ToUpper().Trim(new char[1]);
+					hex = new string(string.Format("{0:x2}", (ushort)code).ToCharArray()).ToUpper().Trim(new char[1]);
 				}
 				else
 				{
-					char[] c = string.Format("{0:x4}", (ushort)n).ToCharArray();
-					h0 = "g" + new string(c).ToUpper().Trim(new char[1]);
+					char[] hexDigits = string.Format("{0:x4}", (ushort)code).ToCharArray();
+					hex = "g" + new string(hexDigits).ToUpper().Trim(new char[1]);
 				}
 
-				a += h0;
+				encrypted += hex;
 			}
 
-			return a;
+			return encrypted;
 		}
 
 		/// <summary>
@@ -71,54 +71,54 @@ namespace NationalInstruments.TDM.Processing.Utils.Utils
 		/// <returns>entschlüsselter Klartext</returns>
 		public static string Decrypt(string cryptedString)
 		{
-			string a = string.Empty;
-			char[] b = cryptedString.ToCharArray();
-			int e = b.Length;
-			if (e < 2)
+			string decrypted = string.Empty;
+			char[] chars = cryptedString.ToCharArray();
+			int length = chars.Length;
+			if (length < 2)
 			{
-				return a;
+				return decrypted;
 			}
 
-			char f = (char)13;
-			uint m = 0;
+			char key = (char)13;
+			uint position = 0;
 
-			while (m < e)
+			while (position < length)
 			{
-				if (f >= (char)238)
+				if (key >= (char)238)
 				{
-					f = (char)13;
+					key = (char)13;
 				}
 
-				uint m0;
-				int k;
-				if ('g' == b[m])
+				uint code;
+				int parsed;
+				if ('g' == chars[position])
 				{
-					k = Convert.ToInt32(b[m + 1].ToString() + b[m + 2].ToString()
-										+ b[m + 3].ToString() + b[m + 4].ToString(), 16);
+					parsed = Convert.ToInt32(chars[position + 1].ToString() + chars[position + 2].ToString()
+										+ chars[position + 3].ToString() + chars[position + 4].ToString(), 16);
 
-					m0 = (ushort)k;
-					m += 5;
+					code = (ushort)parsed;
+					position += 5;
 				}
 				else
 				{
-					k = Convert.ToInt32(b[m].ToString() + b[m + 1].ToString(), 16);
-					m0 = (ushort)k;
-					m += 2;
+					parsed = Convert.ToInt32(chars[position].ToString() + chars[position + 1].ToString(), 16);
+					code = (ushort)parsed;
+					position += 2;
 				}
-				char c = (char)m0;
-				char d = c;
-				c ^= f;
-				f = (char)(f + d % 17);
+				char plain = (char)code;
+				char cipher = plain;
+				plain ^= key;
+				key = (char)(key + cipher % 17);
 
-				if (c == 0)
+				if (plain == 0)
 				{
 					break;
 				}
 
-				a += c.ToString();
+				decrypted += plain.ToString();
 			}
 
-			return a;
+			return decrypted;
 		}
 	}
 }
