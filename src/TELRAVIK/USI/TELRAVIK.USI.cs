@@ -2,7 +2,6 @@ namespace TELRAVIK.USI
 {
     using System;
     using System.Runtime.InteropServices;
-    using System.Runtime.CompilerServices;
 
     /// <summary>
     /// Zero means success and every error code is negative. Some names share a value: -503, -1402,

@@ -1,5 +1,3 @@
-using System;
-
 namespace NationalInstruments.TDM.Processing.Utils.Database
 {
     /// <summary>

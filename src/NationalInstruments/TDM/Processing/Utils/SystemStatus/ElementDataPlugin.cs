@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using NationalInstruments.TDM.Processing.Utils.Utils;
 using System;
 using System.Collections.Generic;
 

@@ -1,5 +1,3 @@
-using NationalInstruments.TDM.Processing.Utils.Web;
-
 namespace NationalInstruments.TDM.Processing.Utils.Web
 {
     /// <summary>
