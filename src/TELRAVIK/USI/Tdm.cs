@@ -80,7 +80,7 @@ namespace TELRAVIK.USI
     /// </summary>
     private IntPtr GetInstance_(Int32 key)
     {
-      IntPtr instance = IntPtr.Zero;
+      IntPtr instance;
       if (keys_.TryGetValue(key, out instance) == false)
       {
         throw new System.ApplicationException("Key is no longer valid!");
@@ -310,7 +310,7 @@ namespace TELRAVIK.USI
       }
       // A year of 0 yields a TimeSpan built from the time fields only; any other year yields a
       // DateTime. The fraction digits go in as milliseconds, so "123" becomes 123 ms.
-      return year == 0 ? (object)new TimeSpan(0, hour, minu, sec, frac) : (object)new DateTime(year, month, day, hour, minu, sec, frac);
+      return year == 0 ? (object)new TimeSpan(0, hour, minu, sec, frac) : new DateTime(year, month, day, hour, minu, sec, frac);
     }
 
     /// <summary>

@@ -46,7 +46,7 @@ namespace NationalInstruments.TDM.Processing.Utils.Database
 
 		protected override string GetMySQLCreationStatement()
 		{
-			string opt = string.Empty;
+			string opt;
 			switch (OnDeleteOption)
 			{
 				case ReferenceOptions.Restrict: opt = "RESTRICT"; break;
@@ -61,7 +61,7 @@ namespace NationalInstruments.TDM.Processing.Utils.Database
 
 		protected override string GetSQLServerCreationStatement()
 		{
-			string opt = string.Empty;
+			string opt;
 			switch (OnDeleteOption)
 			{
 				// RESTRICT maps to NO ACTION on SQL Server, which has no RESTRICT keyword.

@@ -33,7 +33,7 @@ namespace NationalInstruments.TDM.Processing.Utils.Utils
 			char[] chars = (strVal + '\0').ToCharArray();
 			int length = strVal.Length;
 
-			srand((uint)chars[0]);
+			srand(chars[0]);
 			for (int i = 0; i < 20 || i < length; i++)
 			{
 				if (key >= (char)238)

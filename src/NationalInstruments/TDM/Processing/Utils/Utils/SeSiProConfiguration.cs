@@ -76,7 +76,7 @@ namespace NationalInstruments.TDM.Processing.Utils.Utils
             // as the base. The subfolder is created if needed, so callers always get an existing
             // directory.
             string customPath = GetServerCachePathFromRegistry();
-            string tempDirectory = string.Empty;
+            string tempDirectory;
             if (string.IsNullOrWhiteSpace(customPath)) 
             {
                 tempDirectory = Path.Combine(GetApplicationDataDirectoryVersioned(), subfolder);
