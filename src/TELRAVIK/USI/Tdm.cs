@@ -367,15 +367,15 @@ namespace TELRAVIK.USI
       tUsiStatus stat = tUsiStatus.eUSI_SUCCESS;
       IntPtr env = GetInstance_(environment);
       IntPtr fileName = Api.usiStringCreateW(filename, ref stat);
-      IntPtr store = Api.usiStringCreateW(storeType, ref stat);
+      IntPtr type = Api.usiStringCreateW(storeType, ref stat);
       IntPtr model = Api.usiStringCreateW(taggedmodel, ref stat);
-      IntPtr store1 = Api.usiEnvironmentConnectFile(env, fileName, store, (UInt32)openmode, model, IntPtr.Zero, ref stat);
+      IntPtr store = Api.usiEnvironmentConnectFile(env, fileName, type, (UInt32)openmode, model, IntPtr.Zero, ref stat);
       Api.usiStringFree(fileName, ref stat);
-      Api.usiStringFree(store, ref stat);
+      Api.usiStringFree(type, ref stat);
       Api.usiStringFree(model, ref stat);
-      if (IntPtr.Zero != store1)
+      if (IntPtr.Zero != store)
       {
-        key = GetKey_(store1);
+        key = GetKey_(store);
       }
       return key;
     }
@@ -493,12 +493,12 @@ namespace TELRAVIK.USI
       Int32 key = 0;
       tUsiStatus stat = tUsiStatus.eUSI_SUCCESS;
       IntPtr env = GetInstance_(environment);
-      IntPtr store = Api.usiStringCreateW(storeName, ref stat);
-      IntPtr store1 = Api.usiEnvironmentConnectStoreName(env, store, IntPtr.Zero, ref stat);
-      Api.usiStringFree(store, ref stat);
-      if (IntPtr.Zero != store1)
+      IntPtr name = Api.usiStringCreateW(storeName, ref stat);
+      IntPtr store = Api.usiEnvironmentConnectStoreName(env, name, IntPtr.Zero, ref stat);
+      Api.usiStringFree(name, ref stat);
+      if (IntPtr.Zero != store)
       {
-        key = GetKey_(store1);
+        key = GetKey_(store);
       }
       return key;
     }
@@ -533,15 +533,15 @@ namespace TELRAVIK.USI
     {
       Int32 key = 0;
       tUsiStatus stat = tUsiStatus.eUSI_SUCCESS;
-      IntPtr node0 = GetInstance_(node);
-      IntPtr path0 = Api.usiStringCreateW(path, ref stat);
-      IntPtr node1 = Api.usiNodeGetInstance(node0, path0, ref stat);
-      Api.usiStringFree(path0, ref stat);
-      if (IntPtr.Zero != node1)
+      IntPtr instance = GetInstance_(node);
+      IntPtr pathString = Api.usiStringCreateW(path, ref stat);
+      IntPtr related = Api.usiNodeGetInstance(instance, pathString, ref stat);
+      Api.usiStringFree(pathString, ref stat);
+      if (IntPtr.Zero != related)
       {
-        key = GetKey_(node1);
+        key = GetKey_(related);
       }
-      if ((tUsiStatus.eUSI_SUCCESS != stat) || (IntPtr.Zero == node1))
+      if ((tUsiStatus.eUSI_SUCCESS != stat) || (IntPtr.Zero == related))
       {
         throw new System.ApplicationException("Usi: Unable to get related element!");
       }
@@ -554,9 +554,9 @@ namespace TELRAVIK.USI
 
       tUsiStatus stat = tUsiStatus.eUSI_SUCCESS;
       IntPtr elem = GetInstance_(element);
-      IntPtr path0 = Api.usiStringCreateW(path, ref stat);
-      IntPtr list = Api.usiNodeGetInstList(elem, path0, ref stat);
-      Api.usiStringFree(path0, ref stat);
+      IntPtr pathString = Api.usiStringCreateW(path, ref stat);
+      IntPtr list = Api.usiNodeGetInstList(elem, pathString, ref stat);
+      Api.usiStringFree(pathString, ref stat);
       if ((tUsiStatus.eUSI_SUCCESS != stat) || (IntPtr.Zero == list))
       {
         throw new System.ApplicationException("Usi: Unable to get related elements!");
@@ -864,34 +864,34 @@ namespace TELRAVIK.USI
           if (IntPtr.Zero != type)
           {
         // get name
-        IntPtr value = Api.usiStringCreateW("name", ref stat);
-        IntPtr nname = Api.usiNodeGetScalarString(type, value, ref stat);
-        Api.usiStringFree(value, ref stat);
-        if (IntPtr.Zero != nname)
+        IntPtr attribute = Api.usiStringCreateW("name", ref stat);
+        IntPtr text = Api.usiNodeGetScalarString(type, attribute, ref stat);
+        Api.usiStringFree(attribute, ref stat);
+        if (IntPtr.Zero != text)
         {
-          dataPlugins[l].name = StringCStrW_(nname, ref stat);
-          Api.usiStringFree(nname, ref stat);
+          dataPlugins[l].name = StringCStrW_(text, ref stat);
+          Api.usiStringFree(text, ref stat);
         }
 
         // get description
-        value = Api.usiStringCreateW("description", ref stat);
-        nname = Api.usiNodeGetScalarString(type, value, ref stat);
-        Api.usiStringFree(value, ref stat);
-        if (IntPtr.Zero != nname)
+        attribute = Api.usiStringCreateW("description", ref stat);
+        text = Api.usiNodeGetScalarString(type, attribute, ref stat);
+        Api.usiStringFree(attribute, ref stat);
+        if (IntPtr.Zero != text)
         {
-          dataPlugins[l].description = StringCStrW_(nname, ref stat);
-          Api.usiStringFree(nname, ref stat);
+          dataPlugins[l].description = StringCStrW_(text, ref stat);
+          Api.usiStringFree(text, ref stat);
         }
 
         // get extensions
         dataPlugins[l].extensions = new List<string>();
-        value = Api.usiStringCreateW("filefilters.name", ref stat);
-        IntPtr fileFilters = Api.usiNodeGetValue(type, value, ref stat);
-        Api.usiStringFree(value, ref stat);
+        attribute = Api.usiStringCreateW("filefilters.name", ref stat);
+        IntPtr fileFilters = Api.usiNodeGetValue(type, attribute, ref stat);
+        Api.usiStringFree(attribute, ref stat);
         if (IntPtr.Zero != fileFilters)
         {
-          UInt32 size1 = Api.usiContainerSize(fileFilters, ref stat);
-          for (UInt32 o = 0; o < size1; o++)
+          UInt32 filterCount = Api.usiContainerSize(fileFilters, ref stat);
+          for (UInt32 o = 0; o < filterCount; o++)
           {
             IntPtr ext = Api.usiContainerGetStringByIndex(fileFilters, o, ref stat);
             dataPlugins[l].extensions.Add(StringCStrW_(ext, ref stat));
@@ -900,41 +900,41 @@ namespace TELRAVIK.USI
         }
 
         // get type
-        value = Api.usiStringCreateW("type", ref stat);
-        nname = Api.usiNodeGetScalarString(type, value, ref stat);
-        Api.usiStringFree(value, ref stat);
-        if (IntPtr.Zero != nname)
+        attribute = Api.usiStringCreateW("type", ref stat);
+        text = Api.usiNodeGetScalarString(type, attribute, ref stat);
+        Api.usiStringFree(attribute, ref stat);
+        if (IntPtr.Zero != text)
         {
-          dataPlugins[l].type = StringCStrW_(nname, ref stat);
-          Api.usiStringFree(nname, ref stat);
+          dataPlugins[l].type = StringCStrW_(text, ref stat);
+          Api.usiStringFree(text, ref stat);
         }
 
         //get version
-        value = Api.usiStringCreateW("version", ref stat);
-        nname = Api.usiNodeGetScalarString(type, value, ref stat);
-        Api.usiStringFree(value, ref stat);
-        if (IntPtr.Zero != nname)
+        attribute = Api.usiStringCreateW("version", ref stat);
+        text = Api.usiNodeGetScalarString(type, attribute, ref stat);
+        Api.usiStringFree(attribute, ref stat);
+        if (IntPtr.Zero != text)
         {
-          dataPlugins[l].version = StringCStrW_(nname, ref stat);
-          Api.usiStringFree(nname, ref stat);
+          dataPlugins[l].version = StringCStrW_(text, ref stat);
+          Api.usiStringFree(text, ref stat);
         }
 
         //gte document plugin flag
-        value = Api.usiStringCreateW("documentplugin", ref stat);
-        dataPlugins[l].isDocumentPlugin = 0 != Api.usiNodeGetScalarInt32(type, value, ref stat);
-        Api.usiStringFree(value, ref stat);
+        attribute = Api.usiStringCreateW("documentplugin", ref stat);
+        dataPlugins[l].isDocumentPlugin = 0 != Api.usiNodeGetScalarInt32(type, attribute, ref stat);
+        Api.usiStringFree(attribute, ref stat);
 
         //gte protected flag
-        value = Api.usiStringCreateW("protected", ref stat);
-        dataPlugins[l].isProtected = 0 != Api.usiNodeGetScalarInt32(type, value, ref stat);
-        Api.usiStringFree(value, ref stat);
+        attribute = Api.usiStringCreateW("protected", ref stat);
+        dataPlugins[l].isProtected = 0 != Api.usiNodeGetScalarInt32(type, attribute, ref stat);
+        Api.usiStringFree(attribute, ref stat);
 
         // get icon
         if (withIcons)
         {
-          value = Api.usiStringCreateW("icon", ref stat);
-          IntPtr icon = Api.usiNodeGetValue(type, value, ref stat);
-          Api.usiStringFree(value, ref stat);
+          attribute = Api.usiStringCreateW("icon", ref stat);
+          IntPtr icon = Api.usiNodeGetValue(type, attribute, ref stat);
+          Api.usiStringFree(attribute, ref stat);
           if (IntPtr.Zero != icon)
           {
             object cObj = new object();
