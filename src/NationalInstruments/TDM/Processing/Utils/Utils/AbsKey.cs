@@ -133,9 +133,8 @@ namespace NationalInstruments.TDM.Processing.Utils.Utils
             }
 
             var stringBuilder = new StringBuilder();
-            foreach (var q in addressListNodes)
+            foreach (XmlNode node in addressListNodes)
             {
-                var node = (XmlNode) q;
                 // The hash covers only the addresslist XML, so changing the security token leaves
                 // the hash unchanged.
                 stringBuilder.Append(node.OuterXml);

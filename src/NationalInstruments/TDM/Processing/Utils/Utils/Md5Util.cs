@@ -41,9 +41,9 @@ namespace NationalInstruments.TDM.Processing.Utils.Utils
 
 		public static bool VerifyMd5Hash(string path, string hash)
 		{
-			string hash1 = GetMd5HashOfFile(path);
+			string fileHash = GetMd5HashOfFile(path);
 			StringComparer comparer = StringComparer.OrdinalIgnoreCase;
-			return comparer.Compare(hash1, hash) == 0;
+			return comparer.Compare(fileHash, hash) == 0;
 		}
 
 		/// <summary>
