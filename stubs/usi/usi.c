@@ -506,11 +506,12 @@ static Inst *inst_new(Store *store, Node *node)
     return inst;
 }
 
-static InstList *instlist_new(Store *store)
+/* An empty list with room for the given number of nodes. */
+static InstList *instlist_new(Store *store, uint32_t capacity)
 {
     InstList *list = obj_new(K_INSTLIST, sizeof(InstList));
     list->store = obj_ref(store);
-    list->nodes = malloc(sizeof(Node *) * (store->root->nchildren + 1));
+    list->nodes = malloc(sizeof(Node *) * (capacity + 1));
     return list;
 }
 
@@ -744,14 +745,13 @@ void *usiNodeGetInstList(void *node, void *path, int32_t *status)
     InstList *list = NULL;
     if (o && o->kind == K_STORE && ((Store *)o)->config && !strncmp(p, queryPrefix, strlen(queryPrefix)) && p[strlen(p) - 1] == ')') {
         Node *root = ((Store *)o)->root;
-        list = instlist_new((Store *)o);
+        list = instlist_new((Store *)o, root->nchildren);
         for (uint32_t i = 0; i < root->nchildren; i++)
             if (query_matches(p, root->children[i])) list->nodes[list->size++] = root->children[i];
     } else if (o && o->kind == K_INST) {
         Node *n = ((Inst *)o)->node;
         if ((n->entity == E_ROOT && !strcmp(p, "groups")) || (n->entity == E_GROUP && !strcmp(p, "channels"))) {
-            list = instlist_new(((Inst *)o)->store);
-            list->nodes = realloc(list->nodes, sizeof(Node *) * (n->nchildren + 1));
+            list = instlist_new(((Inst *)o)->store, n->nchildren);
             for (uint32_t i = 0; i < n->nchildren; i++) list->nodes[list->size++] = n->children[i];
         }
     }
