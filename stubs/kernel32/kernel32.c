@@ -10,7 +10,7 @@
 #include <stdlib.h>
 #include <string.h>
 #include <ctype.h>
-#include "../utf16.h"
+#include "../text.h"
 
 typedef uint16_t wchar16;
 
@@ -22,14 +22,6 @@ void *LoadLibraryExW(const wchar16 *path, void *file, uint32_t flags)
     void *handle = dlopen(name, RTLD_NOW | RTLD_GLOBAL);
     free(name);
     return handle;
-}
-
-static char *trim(char *s)
-{
-    while (isspace((unsigned char)*s)) s++;
-    char *e = s + strlen(s);
-    while (e > s && isspace((unsigned char)e[-1])) *--e = 0;
-    return s;
 }
 
 uint32_t GetPrivateProfileStringW(const wchar16 *section, const wchar16 *key, const wchar16 *defaultValue,

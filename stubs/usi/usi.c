@@ -18,7 +18,7 @@
 #include <string.h>
 #include <strings.h>
 #include <ctype.h>
-#include "../utf16.h"
+#include "../text.h"
 
 typedef uint16_t wchar16;
 
@@ -319,14 +319,6 @@ static void node_free(Node *node)
     free(node->props);
     free(node->children);
     free(node);
-}
-
-static char *trim(char *s)
-{
-    while (isspace((unsigned char)*s)) s++;
-    char *e = s + strlen(s);
-    while (e > s && isspace((unsigned char)e[-1])) *--e = 0;
-    return s;
 }
 
 typedef int (*IniHandler)(Node *root, const char *section, const char *key, const char *value);

@@ -1,9 +1,11 @@
 /*
- * UTF-16 text, as Mono marshals LPWStr on Linux, to and from UTF-8: shared by the stand-ins of
- * stubs/.
+ * Text helpers shared by the stand-ins of stubs/: UTF-16 text, as Mono marshals LPWStr on Linux,
+ * to and from UTF-8, and the trimming of the lines of ini files.
  */
+#include <ctype.h>
 #include <stdint.h>
 #include <stdlib.h>
+#include <string.h>
 
 /* UTF-8 copy of zero-terminated UTF-16 text (null gives ""); in a path, backslashes become folder
    separators, as Windows takes them. */
@@ -46,4 +48,13 @@ static size_t to_utf16(const char *text, uint16_t *buffer, size_t size)
     }
     if (size > 0) buffer[n] = 0;
     return n;
+}
+
+/* Cuts the blanks off both ends of a text, in place. */
+static char *trim(char *s)
+{
+    while (isspace((unsigned char)*s)) s++;
+    char *e = s + strlen(s);
+    while (e > s && isspace((unsigned char)e[-1])) *--e = 0;
+    return s;
 }
